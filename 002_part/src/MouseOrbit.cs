@@ -1,0 +1,66 @@
+using System;
+using UnityEngine;
+[Serializable]
+public partial class MouseOrbit : MonoBehaviour
+{
+	public MouseOrbit() : base()
+	{
+		distance = 10f;
+		xSpeed = 250f;
+		ySpeed = 120f;
+		yMinLimit = -20;
+		yMaxLimit = 80;
+	}
+	public virtual void Start()
+	{
+		Vector3 eulerAngles = transform.eulerAngles;
+		x = eulerAngles.y;
+		y = eulerAngles.x;
+		if (GetComponent<Rigidbody>())
+		{
+			GetComponent<Rigidbody>().freezeRotation = true;
+		}
+	}
+	public virtual void LateUpdate()
+	{
+		if (target)
+		{
+			if (Input.GetMouseButton(0) || Input.GetMouseButton(1))
+			{
+				Vector3 mousePosition = Input.mousePosition;
+				// Clicks in the top-left screen area (x under 250, within 340 of the top) are
+				// ignored, leaving the GUI buttons usable.
+				if ((mousePosition.x >= 250f) || (Screen.height - mousePosition.y >= 340f))
+				{
+					Cursor.visible = false;
+					x += (float)(Input.GetAxis("Mouse X") * (float)xSpeed * 0.02f);
+					y -= (float)(Input.GetAxis("Mouse Y") * (float)ySpeed * 0.02f);
+					// Pitch is held between -20 and 80 degrees so the orbit cannot flip over the
+					// target.
+					y = ((float)ClampAngle(y, (float)yMinLimit, (float)yMaxLimit));
+					Quaternion quaternion = Quaternion.Euler(y, x, 0f);
+					// The camera sits distance units behind the target along the rotated -z axis.
+					Vector3 vector = quaternion * new Vector3(0f, 0f, -distance) + target.position;
+					transform.rotation = quaternion;
+					transform.position = vector;
+				}
+				return;
+			}
+		}
+		Cursor.visible = true;
+	}
+	public static float ClampAngle(float angle, float min, float max)
+	{
+		// One wrap into -360..360 before clamping; angles more than a full turn beyond this are
+		// only partly wrapped.
+		if (angle < -360)
+		{
+			angle += 360;
+		}
+		if (angle > 360)
+		{
+			angle -= 360;
+		}
+		return Mathf.Clamp(angle, min, max);
+	}
+}
