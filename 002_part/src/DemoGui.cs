@@ -3,6 +3,8 @@ using UnityEngine;
 [Serializable]
 public partial class DemoGui : MonoBehaviour
 {
+	private bool loadingStatus;
+	private int loadedLevel;
 	public DemoGui()
 	{
 	}

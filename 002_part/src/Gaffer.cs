@@ -3,6 +3,16 @@ using UnityEngine;
 [Serializable]
 public partial class Gaffer : MonoBehaviour
 {
+	public Transform cameraTarget;
+	public Transform gafferTarget;
+	public Transform cameraTransform;
+	private float translation;
+	private float rotation;
+	private float xVelocity;
+	private float zVelocity;
+	private float y2Velocity;
+	private float rVelocity;
+	private float yVelocity;
 	public Gaffer()
 	{
 	}

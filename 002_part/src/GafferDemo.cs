@@ -3,6 +3,13 @@ using UnityEngine;
 [Serializable]
 public partial class GafferDemo : MonoBehaviour
 {
+	public Transform cameraTarget;
+	public Transform gafferTarget;
+	public Transform cameraTransform;
+	private float translation;
+	private float rotation;
+	private float rVelocity;
+	private float zVelocity;
 	public GafferDemo()
 	{
 	}

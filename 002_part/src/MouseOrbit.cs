@@ -3,6 +3,14 @@ using UnityEngine;
 [Serializable]
 public partial class MouseOrbit : MonoBehaviour
 {
+	public Transform target;
+	public float distance;
+	public float xSpeed;
+	public float ySpeed;
+	public int yMinLimit;
+	public int yMaxLimit;
+	private float x;
+	private float y;
 	public MouseOrbit() : base()
 	{
 		distance = 10f;
