@@ -435,6 +435,18 @@ public class CenterSelection : MonoBehaviour
                     this.selected = true;
                 }
             }
+            else if (this.FunctionParameter == "SetColorCar")
+            {
+                SetColorCar(originalColor);
+            }
+            else if (this.FunctionParameter == "SetWheelColorCar")
+            {
+                SetWheelColorCar(originalColor);
+            }
+            else if (this.FunctionParameter == "SetWingColorCar")
+            {
+                SetWingColorCar(originalColor);
+            }
             else if (this.FunctionParameter == "ResetSettingsDefaults")
             {
                 ApplicationSettings.Instance.LoadDefaults();
@@ -534,9 +546,7 @@ public class CenterSelection : MonoBehaviour
 
     private void SetWheelColorCar(UnityEngine.Color color)
     {
-        // Channels are divided by 255, so the material receives values already scaled down from
-        // the 0..1 Color range.
-        Vector4 _colorVector = new Vector4(color.r / 255f, color.g / 255f, color.b / 255f, color.a / 255f);
+        Vector4 _colorVector = new Vector4(color.r, color.g, color.b, color.a);
 
         GameObject FLWheel = ApplicationUtils.FindChild(ApplicationUtils.GetRoot(this.gameObject), "FLWheel");
         GameObject wheel0 = ApplicationUtils.FindChild(FLWheel, "RVSport1WheelLeft_LOD0(Clone)");
@@ -566,7 +576,7 @@ public class CenterSelection : MonoBehaviour
 
     private void SetWingColorCar(UnityEngine.Color color)
     {
-        Vector4 _colorVector = new Vector4(color.r / 255f, color.g / 255f, color.b / 255f, color.a / 255f);
+        Vector4 _colorVector = new Vector4(color.r, color.g, color.b, color.a);
 
         GameObject _wing = ApplicationUtils.FindChild(ApplicationUtils.GetRoot(this.gameObject), "Wing");
         GameObject wheel0 = ApplicationUtils.FindChild(_wing, "RVSport1Wing_LOD0(Clone)");
@@ -577,7 +587,7 @@ public class CenterSelection : MonoBehaviour
 
     private void SetColorCar(UnityEngine.Color color)
     {
-        Vector4 _colorVector = new Vector4(color.r / 255f, color.g / 255f, color.b / 255f, color.a / 255f);
+        Vector4 _colorVector = new Vector4(color.r, color.g, color.b, color.a);
 
         GameObject _carBody = ApplicationUtils.FindChild(ApplicationUtils.GetRoot(this.gameObject), "CarBody");
         GameObject wheel0 = ApplicationUtils.FindChild(_carBody, "RVSport1Car_LOD0(Clone)");

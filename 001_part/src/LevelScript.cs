@@ -57,7 +57,7 @@ public class LevelScript : MonoBehaviour {
             // Distance is taken on the XZ plane only, so a height difference between model and
             // target never blocks arrival.
             float _distance = Vector2.Distance(new Vector2(_model.transform.position.x, _model.transform.position.z), new Vector2(_toPosition.transform.position.x, _toPosition.transform.position.z));
-            // At speed 1 and 60 fps a step is about 0.017 units, well inside this 0.06 window, so
+            // At the selector's speed 3.5 and 60 fps a step is about 0.058 units, inside this 0.06 window, so
             // arrival is caught before overshooting.
             if (_distance > 0.06f) {
                 Vector3 _dir = (_toPosition.transform.position - _model.transform.position);
@@ -94,6 +94,7 @@ public class LevelScript : MonoBehaviour {
 
         _targets.Add(toPosition);
         _toPosition = toPosition;
+        _speed = speed;
         _startWalk = true;
         // The marker stays hidden while it is the destination or current point.
         ApplicationUtils.ShowObject(toPosition.gameObject, false);

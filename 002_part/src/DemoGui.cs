@@ -20,7 +20,7 @@ public partial class DemoGui : MonoBehaviour
 	{
 		UnityEngine.Object.DontDestroyOnLoad(transform.gameObject);
 	}
-	public virtual void OnEnable()
+	public virtual void OnLevelWasLoaded(int level)
 	{
 		loadingStatus = false;
 	}
