@@ -490,7 +490,7 @@ public class JobTests
         Assert.Equal(340, rig.cameraTarget.eulerAngles.x, 1);
         Assert.InRange(rig.cameraTransform.eulerAngles.x, 340.1f, 359.9f);
         Assert.Equal(0.6f, moved.y, 3);
-        Assert.Equal(4 / 3f, new Vector2(moved.x, moved.z).x / System.MathF.Cos(50 * Mathf.Deg2Rad), 2);
+        Assert.Equal(4 / 3f, moved.x / System.MathF.Cos(50 * Mathf.Deg2Rad), 2);
     }
 
     [Fact]
