@@ -91,7 +91,7 @@ public class JobTests
     public void Job03_GazeDwell_PulsesThenFiresOnce_AndExitRestores()
     {
         CenterSelection exit = Scenes.Button("Exit", FunctionType.ExitApplication);
-        exit.milliseconds = 100;
+        exit.milliseconds = 300;
         Frames(1);
         exit.SendMessage("OnTriggerEnter");
         Frames(2);
@@ -99,7 +99,7 @@ public class JobTests
         Assert.True(exit.GetComponent<Renderer>().material.color != Color.gray);
         Assert.False(Host.QuitRequested);
 
-        Thread.Sleep(150);
+        Thread.Sleep(350);
         Frames(1);
         Assert.True(Host.QuitRequested);
         Host.QuitRequested = false;
