@@ -118,7 +118,7 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
-            foreach (GameObject go in GameObject.all.ToArray())
+            foreach (GameObject go in GameObject.all.Where(g => g.transform.parent == null).ToArray())
                 go.Wake();
             foreach (MonoBehaviour b in Live())
                 if (b.enabled && !b.started && b.gameObject.live)
