@@ -14,22 +14,26 @@ public static class ApplicationGameData {
     public static bool IsPack01Purchased { get; set; }
 
     public static int EnteredTimesVolcano {
-        get { return PlayerPrefs.GetInt(PlayerPrefsKeys.EnterTimesVolcano.ToString(), TrialEntries); }
+        get { return EntriesLeft(PlayerPrefsKeys.EnterTimesVolcano); }
     }
 
     public static int EnteredTimesSea {
-        get { return PlayerPrefs.GetInt(PlayerPrefsKeys.EnterTimesSea.ToString(), TrialEntries); }
+        get { return EntriesLeft(PlayerPrefsKeys.EnterTimesSea); }
     }
 
     /// <summary>
     /// Uses one entry, down to none, and saves the count.
     /// </summary>
     public static void DecreaseEnterTimes(PlayerPrefsKeys key) {
-        int left = PlayerPrefs.GetInt(key.ToString(), TrialEntries);
+        int left = EntriesLeft(key);
         if (left > 0) {
             PlayerPrefs.SetInt(key.ToString(), left - 1);
             PlayerPrefs.Save();
         }
+    }
+
+    private static int EntriesLeft(PlayerPrefsKeys key) {
+        return PlayerPrefs.GetInt(key.ToString(), TrialEntries);
     }
 
     public static void DecreaseEnterTimesVolcano() {
