@@ -95,7 +95,7 @@ public class JobTests
         Frames(1);
         exit.SendMessage("OnTriggerEnter");
         Frames(2);
-        Assert.True(exit.GetComponent<Halo>().enabled && Settings.ShowCross && ApplicationUtils.ObjectSelected);
+        Assert.True(exit.GetComponent<Halo>().enabled && ApplicationUtils.ObjectSelected);
         Assert.True(exit.GetComponent<Renderer>().material.color != Color.gray);
         Assert.False(Host.QuitRequested);
 
@@ -107,7 +107,7 @@ public class JobTests
         Assert.False(Host.QuitRequested);
 
         exit.SendMessage("OnTriggerExit");
-        Assert.False(exit.GetComponent<Halo>().enabled || Settings.ShowCross || ApplicationUtils.ObjectSelected);
+        Assert.False(exit.GetComponent<Halo>().enabled || ApplicationUtils.ObjectSelected);
         Assert.True(exit.GetComponent<Renderer>().material.color == Color.gray);
     }
 
@@ -214,13 +214,15 @@ public class JobTests
         Gaze("Button_AutomaticCorrection");
         Assert.True(Settings.AutomaticCorrection);
         Assert.True(Shown("/Button_AutomaticCorrection/Checked"));
+        Gaze("Button_Crosshair");
+        Assert.True(Settings.ShowCross && Shown("/Button_Crosshair/Checked"));
         Gaze("EyeDistancePlus");
         Assert.Equal("Eye Distance 0.08", Text("/Button_EyeDistance/Name"));
         Gaze("EyeDistanceMinus", 3);
         Assert.Equal("Eye Distance 0.02", Text("/Button_EyeDistance/Name"));
 
         NewRun(Host.PlayerPrefsFile);
-        Assert.True(Settings.AutomaticCorrection);
+        Assert.True(Settings.AutomaticCorrection && Settings.ShowCross);
         Assert.Equal(0.02f, Settings.EyeDistance, 4);
     }
 

@@ -72,7 +72,7 @@ public class CenterSelection : MonoBehaviour
             }
         }
         
-        // count runs 0..99 and drives the pulse lerp factor 0.01 * count, so 50 starts the pulse
+        // count runs 0..100 and drives the pulse lerp factor 0.01 * count, so 50 starts the pulse
         // halfway between the two colours.
         this.count = 50;
 
@@ -110,7 +110,6 @@ public class CenterSelection : MonoBehaviour
         if(this.gameObject.GetComponent<Renderer>().enabled)
         {
             HaloEnabled = true;
-            ApplicationSettings.Instance.Settings.ShowCross = true;
             ApplicationUtils.ObjectSelected = true;
 
             // Entering resets the dwell clock; the timer measures continuous gaze only.
@@ -142,7 +141,6 @@ public class CenterSelection : MonoBehaviour
     void OnTriggerExit()
     {
         HaloEnabled = false;
-        ApplicationSettings.Instance.Settings.ShowCross = false;
         this.count = 50;
         // MinValue marks no dwell in progress; selected = false is what stops Update from using
         // it.
@@ -220,8 +218,8 @@ public class CenterSelection : MonoBehaviour
                 else if (this.currentPulsingColor == 0)
                 {
                     this.GetComponent<Renderer>().material.color = Color.Lerp(originalColor, color, 0.01f * count);
-                    // Exact colour equality is only reached when the lerp factor hits 0 or 1 with
-                    // matching channels, so the direction flip depends on count wrapping.
+                    // The colour reaches the target when the lerp factor hits 1 (count 100), which
+                    // flips the direction.
                     if(this.GetComponent<Renderer>().material.color == color)
                     {
                         this.currentPulsingColor = 1;
@@ -236,10 +234,10 @@ public class CenterSelection : MonoBehaviour
                     }
                 }
             }
-            // count wraps 99 -> 0, giving a factor cycle of 0.00..0.99 that repeats every 100
+            // count wraps 100 -> 0, giving a factor cycle of 0.00..1.00 that repeats every 101
             // frames.
             count++;
-            if (count == 100)
+            if (count > 100)
             {
                 count = 0;
             }
