@@ -206,12 +206,10 @@ public class CenterSelection : MonoBehaviour
                     {
                         if (_loadingAdvanced.transform.localScale.z < _loadingWidth)
                         {
-                            float last = _loadingAdvanced.transform.localScale.z;
                             // Lerp with factor deltaTime / seconds approaches endMarker
                             // exponentially; with milliseconds = 1200 and 60 fps each frame covers
                             // about 1.4% of the remaining gap.
                             _loadingAdvanced.transform.localScale = Vector3.Lerp(_loadingAdvanced.transform.localScale, endMarker, Time.deltaTime / (milliseconds / 1000f));
-                            last = _loadingAdvanced.transform.localScale.z - last;
                         }
                     }
                 }
@@ -270,9 +268,9 @@ public class CenterSelection : MonoBehaviour
                     // Flattening y keeps the player upright, turning only around the vertical
                     // axis.
                     _direction.y = 0.0f;
-                    Quaternion _lockAt = Quaternion.LookRotation(_direction);
+                    Quaternion _lookRotation = Quaternion.LookRotation(_direction);
 
-                    player.transform.rotation = _lockAt;
+                    player.transform.rotation = _lookRotation;
                 }
 
                 GameObject screen = GameObject.FindGameObjectWithTag("MirrorWall");
@@ -322,38 +320,38 @@ public class CenterSelection : MonoBehaviour
     /// </summary>
     private void HideCharacterSelection()
     {
-        GameObject _buttonBuy = GameObject.Find("Button_BUY");
-        ApplicationUtils.EnableObject(_buttonBuy, false);
+        GameObject _button = GameObject.Find("Button_BUY");
+        ApplicationUtils.EnableObject(_button, false);
 
-        _buttonBuy = GameObject.Find("EnterGirl");
-        _buttonBuy.GetComponent<ButtonAnimation>().Hide();
+        _button = GameObject.Find("EnterGirl");
+        _button.GetComponent<ButtonAnimation>().Hide();
 
-        _buttonBuy = GameObject.Find("EnterSkeleton");
-        if (_buttonBuy != null)
+        _button = GameObject.Find("EnterSkeleton");
+        if (_button != null)
         {
-            _buttonBuy.GetComponent<ButtonAnimation>().Hide();
+            _button.GetComponent<ButtonAnimation>().Hide();
         }
 
-        _buttonBuy = GameObject.Find("EnterAlien");
-        if (_buttonBuy != null)
+        _button = GameObject.Find("EnterAlien");
+        if (_button != null)
         {
-            _buttonBuy.GetComponent<ButtonAnimation>().Hide();
+            _button.GetComponent<ButtonAnimation>().Hide();
         }
 
-        _buttonBuy = GameObject.Find("EnterGirlBikini");
-        if (_buttonBuy != null)
+        _button = GameObject.Find("EnterGirlBikini");
+        if (_button != null)
         {
-            _buttonBuy.GetComponent<ButtonAnimation>().Hide();
+            _button.GetComponent<ButtonAnimation>().Hide();
         }
 
-        _buttonBuy = GameObject.Find("EnterBathroom");
-        _buttonBuy.GetComponent<ButtonAnimation>().Show();
+        _button = GameObject.Find("EnterBathroom");
+        _button.GetComponent<ButtonAnimation>().Show();
 
-        _buttonBuy = GameObject.Find("EnterVolcano");
-        _buttonBuy.GetComponent<ButtonAnimation>().Show();
+        _button = GameObject.Find("EnterVolcano");
+        _button.GetComponent<ButtonAnimation>().Show();
 
-        _buttonBuy = GameObject.Find("EnterSea");
-        _buttonBuy.GetComponent<ButtonAnimation>().Show();
+        _button = GameObject.Find("EnterSea");
+        _button.GetComponent<ButtonAnimation>().Show();
     }
 
     private void CallFunction()
@@ -546,30 +544,30 @@ public class CenterSelection : MonoBehaviour
     {
         Vector4 _colorVector = new Vector4(color.r, color.g, color.b, color.a);
 
-        GameObject FLWheel = ApplicationUtils.FindChild(ApplicationUtils.GetRoot(this.gameObject), "FLWheel");
-        GameObject wheel0 = ApplicationUtils.FindChild(FLWheel, "RVSport1WheelLeft_LOD0(Clone)");
-        GameObject wheel1 = ApplicationUtils.FindChild(FLWheel, "RVSport1WheelLeft_LOD1(Clone)");
-        wheel0.GetComponent<Renderer>().material.SetVector("_MainColor", _colorVector);
-        wheel1.GetComponent<Renderer>().material.SetColor("_MainColor", _colorVector);
+        GameObject wheel = ApplicationUtils.FindChild(ApplicationUtils.GetRoot(this.gameObject), "FLWheel");
+        GameObject lod0 = ApplicationUtils.FindChild(wheel, "RVSport1WheelLeft_LOD0(Clone)");
+        GameObject lod1 = ApplicationUtils.FindChild(wheel, "RVSport1WheelLeft_LOD1(Clone)");
+        lod0.GetComponent<Renderer>().material.SetVector("_MainColor", _colorVector);
+        lod1.GetComponent<Renderer>().material.SetColor("_MainColor", _colorVector);
 
-        FLWheel = ApplicationUtils.FindChild(ApplicationUtils.GetRoot(this.gameObject), "FRWheel");
-        wheel0 = ApplicationUtils.FindChild(FLWheel, "RVSport1WheelRight_LOD0(Clone)");
-        wheel1 = ApplicationUtils.FindChild(FLWheel, "RVSport1WheelRight_LOD1(Clone)");
-        wheel0.GetComponent<Renderer>().material.SetVector("_MainColor", _colorVector);
-        wheel1.GetComponent<Renderer>().material.SetColor("_MainColor", _colorVector);
+        wheel = ApplicationUtils.FindChild(ApplicationUtils.GetRoot(this.gameObject), "FRWheel");
+        lod0 = ApplicationUtils.FindChild(wheel, "RVSport1WheelRight_LOD0(Clone)");
+        lod1 = ApplicationUtils.FindChild(wheel, "RVSport1WheelRight_LOD1(Clone)");
+        lod0.GetComponent<Renderer>().material.SetVector("_MainColor", _colorVector);
+        lod1.GetComponent<Renderer>().material.SetColor("_MainColor", _colorVector);
 
-        FLWheel = ApplicationUtils.FindChild(ApplicationUtils.GetRoot(this.gameObject), "RRWheel");
+        wheel = ApplicationUtils.FindChild(ApplicationUtils.GetRoot(this.gameObject), "RRWheel");
         // Rear right wheel uses the right-hand mesh names, like the front right one.
-        wheel0 = ApplicationUtils.FindChild(FLWheel, "RVSport1WheelRight_LOD0(Clone)");
-        wheel1 = ApplicationUtils.FindChild(FLWheel, "RVSport1WheelRight_LOD1(Clone)");
-        wheel0.GetComponent<Renderer>().material.SetVector("_MainColor", _colorVector);
-        wheel1.GetComponent<Renderer>().material.SetColor("_MainColor", _colorVector);
+        lod0 = ApplicationUtils.FindChild(wheel, "RVSport1WheelRight_LOD0(Clone)");
+        lod1 = ApplicationUtils.FindChild(wheel, "RVSport1WheelRight_LOD1(Clone)");
+        lod0.GetComponent<Renderer>().material.SetVector("_MainColor", _colorVector);
+        lod1.GetComponent<Renderer>().material.SetColor("_MainColor", _colorVector);
 
-        FLWheel = ApplicationUtils.FindChild(ApplicationUtils.GetRoot(this.gameObject), "RLWheel");
-        wheel0 = ApplicationUtils.FindChild(FLWheel, "RVSport1WheelLeft_LOD0(Clone)");
-        wheel1 = ApplicationUtils.FindChild(FLWheel, "RVSport1WheelLeft_LOD1(Clone)");
-        wheel0.GetComponent<Renderer>().material.SetVector("_MainColor", _colorVector);
-        wheel1.GetComponent<Renderer>().material.SetColor("_MainColor", _colorVector);
+        wheel = ApplicationUtils.FindChild(ApplicationUtils.GetRoot(this.gameObject), "RLWheel");
+        lod0 = ApplicationUtils.FindChild(wheel, "RVSport1WheelLeft_LOD0(Clone)");
+        lod1 = ApplicationUtils.FindChild(wheel, "RVSport1WheelLeft_LOD1(Clone)");
+        lod0.GetComponent<Renderer>().material.SetVector("_MainColor", _colorVector);
+        lod1.GetComponent<Renderer>().material.SetColor("_MainColor", _colorVector);
     }
 
     private void SetWingColorCar(UnityEngine.Color color)
@@ -577,10 +575,10 @@ public class CenterSelection : MonoBehaviour
         Vector4 _colorVector = new Vector4(color.r, color.g, color.b, color.a);
 
         GameObject _wing = ApplicationUtils.FindChild(ApplicationUtils.GetRoot(this.gameObject), "Wing");
-        GameObject wheel0 = ApplicationUtils.FindChild(_wing, "RVSport1Wing_LOD0(Clone)");
-        GameObject wheel1 = ApplicationUtils.FindChild(_wing, "RVSport1Wing_LOD1(Clone)");
-        wheel0.GetComponent<Renderer>().material.SetVector("_MainColor", _colorVector);
-        wheel1.GetComponent<Renderer>().material.SetColor("_MainColor", _colorVector);
+        GameObject lod0 = ApplicationUtils.FindChild(_wing, "RVSport1Wing_LOD0(Clone)");
+        GameObject lod1 = ApplicationUtils.FindChild(_wing, "RVSport1Wing_LOD1(Clone)");
+        lod0.GetComponent<Renderer>().material.SetVector("_MainColor", _colorVector);
+        lod1.GetComponent<Renderer>().material.SetColor("_MainColor", _colorVector);
     }
 
     private void SetColorCar(UnityEngine.Color color)
@@ -588,9 +586,9 @@ public class CenterSelection : MonoBehaviour
         Vector4 _colorVector = new Vector4(color.r, color.g, color.b, color.a);
 
         GameObject _carBody = ApplicationUtils.FindChild(ApplicationUtils.GetRoot(this.gameObject), "CarBody");
-        GameObject wheel0 = ApplicationUtils.FindChild(_carBody, "RVSport1Car_LOD0(Clone)");
-        GameObject wheel1 = ApplicationUtils.FindChild(_carBody, "RVSport1Car_LOD1(Clone)");
-        wheel0.GetComponent<Renderer>().material.SetVector("_MainColor", _colorVector);
-        wheel1.GetComponent<Renderer>().material.SetColor("_MainColor", _colorVector);
+        GameObject lod0 = ApplicationUtils.FindChild(_carBody, "RVSport1Car_LOD0(Clone)");
+        GameObject lod1 = ApplicationUtils.FindChild(_carBody, "RVSport1Car_LOD1(Clone)");
+        lod0.GetComponent<Renderer>().material.SetVector("_MainColor", _colorVector);
+        lod1.GetComponent<Renderer>().material.SetColor("_MainColor", _colorVector);
     }
 }

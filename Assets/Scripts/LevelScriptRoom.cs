@@ -24,9 +24,9 @@ public class LevelScriptRoom : MonoBehaviour {
     /// "MirrorStartPoint" when a mirror wall is set.
     /// </summary>
     void Start() {
-        GameObject levelScript = GameObject.Find("LevelScripts");
-        if (levelScript != null) {
-            LevelScript _levelScript = levelScript.GetComponent<LevelScript>();
+        GameObject levelScripts = GameObject.Find("LevelScripts");
+        if (levelScripts != null) {
+            LevelScript _levelScript = levelScripts.GetComponent<LevelScript>();
             GameObject model = Instantiate(GetCharacter(), _levelScript._startPosition.transform.position, Quaternion.identity) as GameObject;
             model.tag = "Player";
             RemoveCloth(model);
@@ -52,12 +52,12 @@ public class LevelScriptRoom : MonoBehaviour {
             _levelScript.SetModels(model, mirrorModel);
 
             modelNeck = ApplicationUtils.FindChild(model, "Neck").transform;
-            GameObject yourChild = ApplicationUtils.FindChild(modelNeck.gameObject, "Cameras");
+            GameObject cameras = ApplicationUtils.FindChild(modelNeck.gameObject, "Cameras");
 
-            Camera c = yourChild.transform.Find("Camera_left").GetComponent<Camera>();
+            Camera c = cameras.transform.Find("Camera_left").GetComponent<Camera>();
 
-            cameraLeft = yourChild.transform.Find("Camera_left");
-            cameraRight = yourChild.transform.Find("Camera_right");
+            cameraLeft = cameras.transform.Find("Camera_left");
+            cameraRight = cameras.transform.Find("Camera_right");
 
             if (useGoogleVR) {
                 Debug.Log("Google VR");

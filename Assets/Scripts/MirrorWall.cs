@@ -10,7 +10,7 @@ public class MirrorWall : MonoBehaviour {
 
     public float UpPosition;
     private Vector3 _upPositionVector;
-    private Vector3 _originalPositon;
+    private Vector3 _originalPosition;
 
     public MirrorWallState State;
 	public GameObject[] MirrorObjects;
@@ -36,7 +36,7 @@ public class MirrorWall : MonoBehaviour {
     }
 
     void Start() {
-        _originalPositon = transform.position;
+        _originalPosition = transform.position;
         // UpPosition is an absolute world height, not an offset.
         _upPositionVector = new Vector3(transform.position.x, UpPosition, transform.position.z);
 		foreach (GameObject go in MirrorObjects){
@@ -58,8 +58,8 @@ public class MirrorWall : MonoBehaviour {
             }
         } else if (State == MirrorWallState.HideMirror) {
             // Hiding snaps straight back instead of animating.
-            if (transform.position != _originalPositon) {
-                transform.position = _originalPositon;
+            if (transform.position != _originalPosition) {
+                transform.position = _originalPosition;
                 State = MirrorWallState.Idle;
             }
         }
