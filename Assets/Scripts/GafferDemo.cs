@@ -25,9 +25,9 @@ public partial class GafferDemo : MonoBehaviour
 		translation *= Time.deltaTime;
 		rotation *= Time.deltaTime;
 		// Horizontal input is negated here, so the yaw turns opposite to the one in Gaffer.
-		gafferTarget.Rotate(0f, (float)(-rotation) / 2f, 0f);
+		gafferTarget.Rotate(0f, -rotation / 2f, 0f);
 		// Vertical input moves cameraTarget along its local z, a dolly in or out.
-		cameraTarget.Translate(0f, 0f, (float)translation);
+		cameraTarget.Translate(0f, 0f, translation);
 		float angleY = Mathf.SmoothDampAngle(transform.eulerAngles.y, gafferTarget.eulerAngles.y, ref rVelocity, 0.5f);
 		Vector3 eulerAngles = transform.eulerAngles;
 		eulerAngles.y = angleY;

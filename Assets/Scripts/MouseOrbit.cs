@@ -41,16 +41,16 @@ public partial class MouseOrbit : MonoBehaviour
 				if ((mousePosition.x >= 250f) || (Screen.height - mousePosition.y >= 340f))
 				{
 					Cursor.visible = false;
-					x += (float)(Input.GetAxis("Mouse X") * (float)xSpeed * 0.02f);
-					y -= (float)(Input.GetAxis("Mouse Y") * (float)ySpeed * 0.02f);
+					x += Input.GetAxis("Mouse X") * xSpeed * 0.02f;
+					y -= Input.GetAxis("Mouse Y") * ySpeed * 0.02f;
 					// Pitch is held between -20 and 80 degrees so the orbit cannot flip over the
 					// target.
-					y = ((float)ClampAngle(y, (float)yMinLimit, (float)yMaxLimit));
-					Quaternion quaternion = Quaternion.Euler(y, x, 0f);
+					y = ClampAngle(y, yMinLimit, yMaxLimit);
+					Quaternion rotation = Quaternion.Euler(y, x, 0f);
 					// The camera sits distance units behind the target along the rotated -z axis.
-					Vector3 vector = quaternion * new Vector3(0f, 0f, -distance) + target.position;
-					transform.rotation = quaternion;
-					transform.position = vector;
+					Vector3 position = rotation * new Vector3(0f, 0f, -distance) + target.position;
+					transform.rotation = rotation;
+					transform.position = position;
 				}
 				return;
 			}
